@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+namespace TexanBuddy
+{
+    public class TexanBuddy : Form
+    {
+        public TexanBuddy()
+        {
+            Text = "TexanBuddy";
+        }
+    }
+}
