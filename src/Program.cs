@@ -13,8 +13,6 @@ namespace TexanBuddy
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new TexanBuddy());
-            Application.Exit();
             string key = "";
             RegistryKey Lic=Registry.LocalMachine.OpenSubKey(@"Software\Evvalin\TexanBuddy");
             if (Lic == null)

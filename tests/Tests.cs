@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TexanBuddy;
@@ -27,5 +28,29 @@ public class Tests
         Assert.Equal("The key is not valid.", form.Controls[0].Text);
         Assert.Null(Registry.LocalMachine.OpenSubKey(Path));
         form.Close();
+    }
+
+    [Theory]
+    [InlineData(null)]
+    [InlineData("7840792E7A")]
+    public void StartShowsOnlyForm2UntilTheKeySpellsTheEmail(string key)
+    {
+        if (key != null)
+        {
+            RegistryKey lic = Registry.LocalMachine.CreateSubKey(Path);
+            lic.SetValue("email", "a@b.c");
+            lic.SetValue("key", key);
+        }
+        string shown = "";
+        EventHandler close = (s, e) =>
+        {
+            shown += Application.OpenForms[0].GetType().Name;
+            Application.OpenForms[0].Close();
+        };
+        Application.Idle += close;
+        typeof(Form2).Assembly.EntryPoint.Invoke(null, null);
+        Application.Idle -= close;
+        Assert.Equal("Form2", shown);
+        Assert.Equal("1000", Registry.LocalMachine.OpenSubKey(Path).GetValue("key"));
     }
 }
